@@ -631,9 +631,10 @@ public class game : MonoBehaviour
         // Covers the board during the delay so the human cannot click while the computer is due.
         blockLayer.gameObject.SetActive(true);
         yield return new WaitForSeconds(1f);
+        // Opened before the move, so the block set by a round the move finishes stays until Reset.
+        blockLayer.gameObject.SetActive(false);
         autoRules();
         yield return new WaitForSeconds(0.1f);
-        blockLayer.gameObject.SetActive(false);
     }
 
     public void autoRules()
