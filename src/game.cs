@@ -90,6 +90,8 @@ public class game : MonoBehaviour
         turnsLeftCounter = 9;
         GewonnenTextObject.gameObject.SetActive(false);
         TurnText.text = "Player " + playerturn.ToString();
+        // Opened before the computer's opening move, whose wait covers the board again.
+        blockLayer.gameObject.SetActive(false);
 
         // When the computer gets the opening move it plays after the one second wait in
         // waitAutoRules.
@@ -98,7 +100,6 @@ public class game : MonoBehaviour
             StartCoroutine(waitAutoRules());
         }
 
-        blockLayer.gameObject.SetActive(false);
         WeiterButton.gameObject.SetActive(false);
         NeuButton.gameObject.SetActive(false);
     }
