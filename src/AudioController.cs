@@ -11,17 +11,17 @@ public class AudioController : MonoBehaviour
     public AudioClip failClip;
     public AudioClip clickClip;
 
-    private static AudioController instance1;
+    private static AudioController instance;
 
     public static AudioController Instance
     {
-        get { return instance1; }
+        get { return instance; }
     }
 
     void Awake()
     {
-        if (instance1 == null)
-            instance1 = this;
+        if (instance == null)
+            instance = this;
     }
 
     public void aWin()

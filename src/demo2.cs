@@ -10,17 +10,17 @@ public class demo2 : MonoBehaviour
 
     private InterstitialAd interstitial;
 
-    private static demo2 instance1;
+    private static demo2 instance;
 
     public static demo2 Instance
     {
-        get { return instance1; }
+        get { return instance; }
     }
 
     void Awake()
     {
-        if (instance1 == null)
-            instance1 = this;
+        if (instance == null)
+            instance = this;
     }
 
     // Start is called before the first frame update

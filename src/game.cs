@@ -46,19 +46,19 @@ public class game : MonoBehaviour
     public int nextTurnWinX;
     public int nextTurnWinY;
 
-    private static game instance1;
+    private static game instance;
 
     public static game Instance
     {
-        get { return instance1; }
+        get { return instance; }
     }
 
     void Awake()
     {
         // Only the first instance is kept; a later one still runs, but Instance keeps pointing at
         // the first.
-        if (instance1 == null)
-            instance1 = this;
+        if (instance == null)
+            instance = this;
     }
 
     // Start is called before the first frame update
