@@ -655,10 +655,8 @@ public class game : MonoBehaviour
             int randomresult = Random.Range(0, turnsLeftCounter);
             string result = turnsarray[randomresult];
             // Each entry is two digits, row then column, so "12" becomes x 1, y 2.
-            string resultoneTest = result.Substring(0, 1);
-            string resulttwoTest = result.Substring(1);
-            int resultone = int.Parse(resultoneTest);
-            int resulttwo = int.Parse(resulttwoTest);
+            int resultone = int.Parse(result.Substring(0, 1));
+            int resulttwo = int.Parse(result.Substring(1));
             addXY(resultone, resulttwo);
         }
     }
@@ -683,14 +681,14 @@ public class game : MonoBehaviour
     /// </summary>
     public void fillTurnsarray(int x, int y)
     {
-        string test = x.ToString() + y.ToString();
+        string cell = x.ToString() + y.ToString();
         // 10 is out of range for the nine slots and means "not found".
         int resultindex = 10;
         int i;
         for (i = 0; i <= 8; i++)
         {
             // No break, so the last matching slot wins.
-            if (test == turnsarray[i])
+            if (cell == turnsarray[i])
             {
                 resultindex = i;
             }
